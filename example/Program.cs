@@ -22,7 +22,8 @@ namespace Example
                 return 2;
             }
 
-            string settings = args.Length > (mode == "options" ? 1 : 3) ? args[mode == "options" ? 1 : 3] : "settings.xml";
+            int iSettings = mode == "options" ? 1 : 3;
+            string settings = args.Length > iSettings ? args[iSettings] : "settings.xml";
             IPpcPluginInfo plugin = new ObmeNo.PluginInfo();
             plugin.parametre = File.Exists(settings) ? File.ReadAllText(settings) : "";
 
