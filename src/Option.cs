@@ -580,9 +580,9 @@ namespace ObmeNo
 			Setup.Format = cbFormat.SelectedIndex;
 			V1.Enabled = (Setup.Format == 0);
 			dgvVitesse.Enabled = (Setup.Format == 3 || Setup.Format == 4 || Setup.Format == 5 || Setup.Format == 6);
-			// M28 is re-enabled first so that leaving format 6 undoes the lock applied at the end
-			// of this method.
-			M28.Enabled = true;
+			// M28, Y1 and Z1 are re-enabled first so that leaving format 6 undoes the lock applied
+			// at the end of this method.
+			M28.Enabled = Y1.Enabled = Z1.Enabled = true;
 			// The field and its group box get the same rule. Format 6 overrides gbZero1 further
 			// down.
 			zero1.Enabled = gbZero1.Enabled = Setup.Format != 1 && Setup.Format != 6;

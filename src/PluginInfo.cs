@@ -208,6 +208,8 @@ namespace ObmeNo
 
         void ChangeCulture()
         {
+            // The program is written with a decimal point whatever the Windows locale.
+            System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             // Resources are looked up in the calling assembly.
             rm = new ResourceManager("ObmeNo.Properties.Resources", Assembly.GetCallingAssembly());
         }
@@ -307,7 +309,8 @@ namespace ObmeNo
 			m_iLig = (Setup.Format == 6) ? 0 : 1;
             num_coupe = 0;
             arret_foret = false;
-            lastX = 0;
+            lastX = lastCut = curX = 0;
+            tete[0] = tete[1] = tete[2] = oldTete[0] = oldTete[1] = oldTete[2] = -1;
             m26 = false;
             m24 = false;
             bool m28 = false;
@@ -1076,7 +1079,7 @@ namespace ObmeNo
                                             m28 = true;
                                         }
 
-                                        if (Setup.zero1 > pos_M24)
+                                        if ((dlg.Zero ? Setup.zero2 : Setup.zero1) > pos_M24)
                                         {
                                             if (Setup.Format >= 5)
                                                 EcrireLigne("M52");
@@ -1155,7 +1158,7 @@ namespace ObmeNo
                                             EcrireLigne("M24");
 
                                         if (Setup.Format == 3)
-                                            EcrireLigne("L25");
+                                            EcrireLigne("L24");
                                     }
 
                                     // The & is non-short-circuit but both sides are plain bools,

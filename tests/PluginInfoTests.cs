@@ -131,6 +131,10 @@ namespace ObmeNo.Tests
                 Assert.Equal(format == 0 || format == 2 || format == 3, c("sawDia").Enabled);
                 Assert.Equal(format >= 5 ? "M50" : "M22", c("labelM22").Text);
                 Assert.Equal("22", c("dgvVitesse") is DataGridView g ? g[0, 3].Value.ToString() : null);
+                // Leaving Format 6 gives zero point 1's Y and Z back.
+                ((ComboBox)c("cbFormat")).SelectedIndex = 6;
+                ((ComboBox)c("cbFormat")).SelectedIndex = format;
+                Assert.Equal(format != 1 && format != 6, c("Y1").Enabled && c("Z1").Enabled);
             }
             finally
             {
@@ -146,7 +150,7 @@ namespace ObmeNo.Tests
         [InlineData(0, "X3150.00\nY150\nM52", "X6200.00\nW75\nM63", "M00 (Pass 2)", "GEWINDE_Y(")]
         [InlineData(1, "X3150.00 Y150.00 M52", "X6200.00 W75.00 M63", "MSG (\"Pass 2\")", "GEWINDE_Y(")]
         [InlineData(2, "X3150.00\nG00 Y150\nS1=160 M1", "X6200.00\nG00 W75\nS2=130 M2", "M00 (Pass 2)", "GEWINDE_Y(")]
-        [InlineData(3, "X1=3150.00\nG00 Y1=150.0\nM1=3 S1=160\nM52", "X1=6200.00\nG00 W1=75.0\nM2=3 S2=91\nM63", "MSG(\"Pass 2\")", "GEWINDE_Y(")]
+        [InlineData(3, "M24\nL24\n", "X1=3150.00\nG00 Y1=150.0\nM1=3 S1=160\nM52", "X1=6200.00\nG00 W1=75.0\nM2=3 S2=91\nM63", "MSG(\"Pass 2\")", "GEWINDE_Y(")]
         [InlineData(4, "X3150.00 F40000\nM26 M27\nG00 Y150\nS2=160 M3.S2 M52", "G00 W75\nS4=130 M3.S4 M63", "(MSG \"Pass 2\")", "GEWINDE_Y(")]
         [InlineData(5, "X3150.00\nIF R11<>2", "POSA[Y]=150.00M52", "X6200.00\nIF R13<>2", "POSA[W]=75.00M63", "M00;(\"Pass 2\")")]
         [InlineData(6, "X3000.00\n_TC(2,1,1)", "POSA[Y]=150.00M52", "X5900.00", "POSA[W]=75.00M63", "_TC(4,1,1)")]
@@ -161,6 +165,49 @@ namespace ObmeNo.Tests
             Assert.Contains("Squaring cut at 0 degrees", prg);
             Assert.Contains("3800.00", prg);
             Assert.Equal(13, info.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length);
+        }
+
+        [Theory]
+        [InlineData(6, false)]
+        [InlineData(3, true)]
+        public void Piece_NeGardeRienDuProgrammePrecedent(int format, bool sansCoupe)
+        {
+            string cam = Path.Combine(Exemple, "piece.xml");
+            if (sansCoupe)
+            {
+                string xml = Regex.Replace(File.ReadAllText(cam), "<cut .*\n", "");
+                cam = Path.Combine(Path.GetTempPath(), "sans-coupe.xml");
+                File.WriteAllText(cam, xml);
+            }
+            Func<IPpcPluginInfo, string> programme = plugin =>
+            {
+                string prg = null, info = null;
+                Assert.True(Dialogue(() => plugin.PPC(cam, Path.Combine(Exemple, "par.xml"), 1, 1, out prg, out info)));
+                return prg;
+            };
+            IPpcPluginInfo apres = Plugin(format);
+            string info2;
+            Piece(apres, out info2);
+            // The settings are shared: set them again, program number included.
+            Plugin(format);
+            string suite = programme(apres);
+            Assert.Equal(programme(Plugin(format)), suite);
+        }
+
+        [Fact]
+        public void Piece_PointDecimalSousUneLangueAVirgule()
+        {
+            System.Globalization.CultureInfo langue = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                string info;
+                Assert.Contains("X1=3150.00\n", Texte(Piece(Plugin(3), out info)));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = langue;
+            }
         }
 
         [Fact]
@@ -223,6 +270,15 @@ namespace ObmeNo.Tests
             }));
             Assert.Contains("H2=150.00\n", prg);
             Assert.Contains("M01;(\"Use the second zero point\")", prg);
+        }
+
+        [Fact]
+        public void Dialogue_SecondZeroSerreM24ASaPlace()
+        {
+            string info;
+            // Past the second zero (880 + 10) M24 waits for its own point, 900 + 150.
+            string prg = Texte(Piece(Plugin(4), out info, dlg => ((CheckBox)dlg.Controls["cbZero"]).Checked = true));
+            Assert.Contains("G01 X1050.00 F40000\nM26 M27\nM24\n", prg);
         }
 
         [Theory]
