@@ -167,8 +167,9 @@ namespace ObmeNo
             m_Cam.Shape.Calcul();
 
             // Cancelling the dialog returns false with empty Prg and Info.
-            if (dlg.ShowDialog() != DialogResult.OK)
-                return false;
+            using (dlg)
+                if (dlg.ShowDialog() != DialogResult.OK)
+                    return false;
 
             return ExecutePPC(out Prg, out Info);
         }
@@ -200,8 +201,9 @@ namespace ObmeNo
             dlg.prg = m_Cam.Heads["BAR_BON"] + "-" + m_Cam.Heads["BAR_IDT"];
             m_poids = Convert.ToDouble(m_Cam.Heads["BAR_WGH"], CultureInfo.InvariantCulture);
 
-            if (dlg.ShowDialog() != DialogResult.OK)
-                return false;
+            using (dlg)
+                if (dlg.ShowDialog() != DialogResult.OK)
+                    return false;
 
             return ExecutePPC(out Prg, out Info);
         }
@@ -230,10 +232,11 @@ namespace ObmeNo
             InitialiseProfil(dlg.R90 != 0);
 
             // In Format 3 sections under 120 mm high are never drilled simultaneously; the shared
-            // Setup.simultane stays false for later calls.
+            // Setup.simultane is left as set for later calls.
+            bool simultane = Setup.simultane;
             if (Setup.Format == 3)
                 if (sa < 120)
-                    Setup.simultane = false;
+                    simultane = false;
 
             // Feed along X falls with piece weight; zero weight means unknown and uses 20000.
             // Format 3 then divides it for L (1.5) and P (2), so a 700 kg angle gives 30000 / 1.5
@@ -1225,7 +1228,7 @@ namespace ObmeNo
 
                                 // Simultaneous mode: all holes of this pass at the same X are
                                 // grouped by face so the heads can work in parallel.
-                                if (Setup.simultane && dlg.NumPasse == 0)
+                                if (simultane && dlg.NumPasse == 0)
                                 {
                                     LigneCollection[] ligUsinages = new LigneCollection[4];
                                     bool[] bNormals = new bool[] { true, true, true, true };
