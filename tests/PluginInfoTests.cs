@@ -65,10 +65,10 @@ namespace ObmeNo.Tests
             }
         }
 
-        static string Piece(IPpcPluginInfo plugin, out string info, Action<Form> choix = null)
+        static string Piece(IPpcPluginInfo plugin, out string info, Action<Form> choix = null, string cam = null)
         {
             string prg = null, inf = null;
-            Assert.True(Dialogue(() => plugin.PPC(Path.Combine(Exemple, "piece.xml"), Path.Combine(Exemple, "par.xml"), 1, 1, out prg, out inf), choix));
+            Assert.True(Dialogue(() => plugin.PPC(cam ?? Path.Combine(Exemple, "piece.xml"), Path.Combine(Exemple, "par.xml"), 1, 1, out prg, out inf), choix));
             info = inf;
             return prg;
         }
@@ -179,19 +179,13 @@ namespace ObmeNo.Tests
                 cam = Path.Combine(Path.GetTempPath(), "sans-coupe.xml");
                 File.WriteAllText(cam, xml);
             }
-            Func<IPpcPluginInfo, string> programme = plugin =>
-            {
-                string prg = null, info = null;
-                Assert.True(Dialogue(() => plugin.PPC(cam, Path.Combine(Exemple, "par.xml"), 1, 1, out prg, out info)));
-                return prg;
-            };
             IPpcPluginInfo apres = Plugin(format);
-            string info2;
-            Piece(apres, out info2);
+            string info;
+            Piece(apres, out info);
             // The settings are shared: set them again, program number included.
             Plugin(format);
-            string suite = programme(apres);
-            Assert.Equal(programme(Plugin(format)), suite);
+            string suite = Piece(apres, out info, null, cam);
+            Assert.Equal(Piece(Plugin(format), out info, null, cam), suite);
         }
 
         [Fact]
