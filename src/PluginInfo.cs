@@ -483,7 +483,7 @@ namespace ObmeNo
                 if (!string.IsNullOrEmpty(m_Cam.Heads["BAR_BON"]))
                 {
                     EcrireLigne(";{0}", m_Cam.Heads["BAR_BON"] + "_" + m_Cam.Heads["BAR_ORD"]);
-                    string strHead = string.Concat(";Bar_");
+                    string strHead = ";Bar_";
                     for (int i = 0; i < m_Cam.Items.Count; i++)
                     {
                         if (i == 0)
@@ -496,11 +496,11 @@ namespace ObmeNo
                 else
                 {
                     EcrireLigne(";{0}", dlg.prg);
-                    EcrireLigne(";Contract" + " {0}", m_Cam.Heads["COM_NAM"]);
-                    EcrireLigne(";Part" + "     {0}", m_Cam.Heads["PCE_NAM"]);
+                    EcrireLigne(";Contract {0}", m_Cam.Heads["COM_NAM"]);
+                    EcrireLigne(";Part     {0}", m_Cam.Heads["PCE_NAM"]);
                 }
-                EcrireLigne(";{0}" + "    {1}", "Shape", m_Cam.Heads["PCE_PRF"]);
-                EcrireLigne(";{0}" + "   {1}", "Length", m_Cam.Heads["PCE_LEN"]);
+                EcrireLigne(";{0}    {1}", "Shape", m_Cam.Heads["PCE_PRF"]);
+                EcrireLigne(";{0}   {1}", "Length", m_Cam.Heads["PCE_LEN"]);
                 EcrireLigne(";{0}", "Tooling");
                 EcrireLigne(";        Y      Z      W");
                 EcrireLigne(";#{0} {1,6:F1} {2,6:F1} {3,6:F1}    ", 1,
@@ -612,7 +612,7 @@ namespace ObmeNo
 				if (!string.IsNullOrEmpty(m_Cam.Heads["BAR_BON"]))
 				{
 					EcrireLigne(";{0}", m_Cam.Heads["BAR_BON"] + "_" + m_Cam.Heads["BAR_ORD"]);
-					string strHead = string.Concat(";Bar_");
+					string strHead = ";Bar_";
 					for (int i = 0; i < m_Cam.Items.Count; i++)
 					{
 						if (i == 0)
@@ -625,11 +625,11 @@ namespace ObmeNo
 				else
 				{
 					EcrireLigne(";{0}", dlg.prg);
-					EcrireLigne(";Contract" + " {0}", m_Cam.Heads["COM_NAM"]);
-					EcrireLigne(";Part" + "     {0}", m_Cam.Heads["PCE_NAM"]);
+					EcrireLigne(";Contract {0}", m_Cam.Heads["COM_NAM"]);
+					EcrireLigne(";Part     {0}", m_Cam.Heads["PCE_NAM"]);
 				}
-				EcrireLigne(";{0}" + "    {1}", "Shape", m_Cam.Heads["PCE_PRF"]);
-				EcrireLigne(";{0}" + "   {1}", "Length", m_Cam.Heads["PCE_LEN"]);
+				EcrireLigne(";{0}    {1}", "Shape", m_Cam.Heads["PCE_PRF"]);
+				EcrireLigne(";{0}   {1}", "Length", m_Cam.Heads["PCE_LEN"]);
 				EcrireLigne(";{0}", "Tooling");
 				EcrireLigne(";        Y      Z      W");
 				EcrireLigne(";#{0} {1,6} {2,6} {3,6}    ", 1,
@@ -1345,7 +1345,7 @@ namespace ObmeNo
                                                 if (strLig.Length == 0)
                                                     if (Setup.Format == 2 || Setup.Format == 3 || Setup.Format == 4)
                                                         strLig += "G00 ";
-                                                if ((Setup.Format == 0 || Setup.Format == 2 || Setup.Format == 4))
+                                                if (Setup.Format == 0 || Setup.Format == 2 || Setup.Format == 4)
                                                     strLig += string.Format("{0}{1:F0}", face[ordre[i]], ligUsinages[ordre[i]][0].y);
                                                 if (Setup.Format == 3)
                                                     strLig += string.Format("{0}1={1:F1}{2}",
@@ -1910,7 +1910,7 @@ namespace ObmeNo
                     EcrireLigne("M55");
                 if (m28)
                     EcrireLigne("M57");
-                EcrireLigne("G00Y{0:F01}Z150W150",sa / 2);
+                EcrireLigne("G00Y{0:F1}Z150W150",sa / 2);
             }
 
             EcrireLigne("M30");
