@@ -1923,7 +1923,6 @@ namespace ObmeNo
             Prg = r.ReadToEnd();
             r.Dispose();
             m_OutCam.Dispose();
-            r.Dispose();
 
             m_Info.Flush();
             m_fluxInfo.Seek(0, SeekOrigin.Begin);
@@ -1931,7 +1930,6 @@ namespace ObmeNo
             Info = ri.ReadToEnd();
             ri.Dispose();
             m_Info.Dispose();
-            ri.Dispose();
 
             // The program number counts from 1 to 999, then restarts at 1.
             if (++Setup.NumPrg >= 1000)
