@@ -2730,10 +2730,10 @@ namespace ObmeNo
 				if (Setup.Format == 4)
 				{
 					// Spindle number per face for Format 4, indexed by niv.
-					char[] forand = new char[] { '2', '4', '3', '2' };
+					char[] broche = new char[] { '2', '4', '3', '2' };
 
 					vitesse = GetSpeed(ope.per.dia, ope.per.attr);
-					Format1 = string.Format("{0}S{1}={2} M3.S{1} M{3} ", Format1, forand[ope.niv], vitesse.vitesse, ope.tool);
+					Format1 = string.Format("{0}S{1}={2} M3.S{1} M{3} ", Format1, broche[ope.niv], vitesse.vitesse, ope.tool);
 				}
             }
 
