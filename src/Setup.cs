@@ -9,7 +9,7 @@ using System.Text;
 namespace ObmeNo
 {
     /// <summary>
-    /// Classe de paramËtres du post-processeur PPC
+    /// Classe de paramètres du post-processeur PPC
     /// </summary>
     static class Setup
     {
@@ -20,7 +20,7 @@ namespace ObmeNo
         #region Distance entre les uniforces (mm)
 
         /// <summary>
-        /// Distance entre TÍte A (M23) et TÍte B (M22)
+        /// Distance entre Tête A (M23) et Tête B (M22)
         /// </summary>
         public static double V1 = 20;
 
@@ -44,12 +44,12 @@ namespace ObmeNo
         public static double offsetT3 = 300;
 
         /// <summary>
-        /// Offset tÍte et couche  = -2200
+        /// Offset tête et couche  = -2200
         /// </summary>
         public static double offsetScie = -2200;
 
         /// <summary>
-        /// Offset tÍte a marquer = 1500
+        /// Offset tête a marquer = 1500
         /// </summary>
         public static double offsetMark = 1500;
 
@@ -77,23 +77,23 @@ namespace ObmeNo
         public static double M23 = -470;
 
         /// <summary>
-        /// Chariot arriËre
+        /// Chariot arrière
         /// </summary>
         public static double M22 = -220;
 
         /// <summary>
-        /// Zero piËce avant
+        /// Zero pièce avant
         /// </summary>
         public static double M25 = 500;
 
         /// <summary>
-        /// Zero piËce arriËre
+        /// Zero pièce arrière
         /// </summary>
         public static double M24 = 900;
 
         #endregion
 
-        #region Positions de dÈgagement resp. des chariots 1 et 2
+        #region Positions de dégagement resp. des chariots 1 et 2
 
         /// <summary>
         /// Clearance positions per carriage, saved under their own names in Parametre.
@@ -119,7 +119,7 @@ namespace ObmeNo
 
         #endregion
 
-        #region ParamËtres de rotation de l'outil de coupe tunnel (R99) (Degrees)
+        #region Paramètres de rotation de l'outil de coupe tunnel (R99) (Degrees)
 
         /// <summary>
         /// Value in degrees, saved with the invariant culture.
@@ -140,13 +140,13 @@ namespace ObmeNo
         public static double S11 = 0;
 
         /// <summary>
-        /// cas spÈciaux maintien mur
+        /// cas spéciaux maintien mur
         /// </summary>
         public static bool S11L = true;
 
         #endregion
 
-        #region RÈglages de la couche
+        #region Réglages de la couche
 
         /// <summary>
         /// Coefficient: 6.8
@@ -180,7 +180,7 @@ namespace ObmeNo
 
         #endregion
 
-        #region RÈglages du marquage
+        #region Réglages du marquage
 
         /// <summary>
         /// Coefficient: 0.8854
@@ -188,7 +188,7 @@ namespace ObmeNo
         public static double markCoeff = 0.8854;
 
         /// <summary>
-        /// Position X minimum de dÈclenchement du marquage
+        /// Position X minimum de déclenchement du marquage
         /// </summary>
         public static double markXmin = 1100;
 
@@ -251,7 +251,7 @@ namespace ObmeNo
         // ==========================================================
 
         /// <summary>
-        /// NumÈro du programme
+        /// Numéro du programme
         /// </summary>
         public static int NumPrg = 1;
 
@@ -261,12 +261,12 @@ namespace ObmeNo
         public static bool coupe = true;
 
         /// <summary>
-        /// Coupe du chant arriËre ?
+        /// Coupe du chant arrière ?
         /// </summary>
         public static bool coupe_aile = false;
 
         /// <summary>
-        /// Marquage des ‚mes
+        /// Marquage des âmes
         /// </summary>
         public static bool marquage = true;
 
@@ -276,12 +276,12 @@ namespace ObmeNo
         public static bool percage = true;
 
         /// <summary>
-        /// Coupe simultanÈe
+        /// Coupe simultanée
         /// </summary>
         public static bool simultane = false;
 
         /// <summary>
-        /// DÈgagement sÈcuritaire ?
+        /// Dégagement sécuritaire ?
         /// </summary>
         public static bool degage = true;
 
@@ -293,7 +293,7 @@ namespace ObmeNo
         public static int Format = 0;
 
         /// <summary>
-        /// Palpage de dÈgrugeage
+        /// Palpage de dégrugeage
         /// </summary>
         public static bool grugeage = false;
 
@@ -309,7 +309,7 @@ namespace ObmeNo
 
         /// <summary>
         /// Paramtres de palpage
-        /// 0 = aucun, 1 = cadran direct, 2 = psup cadran, 3 = prÈcis 10 microns
+        /// 0 = aucun, 1 = cadran direct, 2 = psup cadran, 3 = précis 10 microns
         /// </summary>
         public static int palpage;
 
@@ -329,7 +329,7 @@ namespace ObmeNo
         public static double toolZ = 0;
 
         /// <summary>
-        /// ParamËtres
+        /// Paramètres
         /// </summary>
         public static string Parametre
         {

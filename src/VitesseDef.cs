@@ -1,12 +1,12 @@
 namespace ObmeNo
 {
     /// <summary>
-    /// DÈfinition des vitesses de coupe en fonction du diamËtre des outils
+    /// Définition des vitesses de coupe en fonction du diamètre des outils
     /// </summary>
     public class VitesseDef
     {
         /// <summary>
-        /// DiamËtre
+        /// Diamètre
         /// </summary>
         public double dia;
 
@@ -35,7 +35,7 @@ namespace ObmeNo
         /// <summary>
         /// Constructeur
         /// </summary>
-        /// <param name="_dia">DiamËtre</param>
+        /// <param name="_dia">Diamètre</param>
         /// <param name="_vitesse">Vc</param>
         /// <param name="_avance">Avance</param>
         /// <param name="_travail">? (Puissance)</param>
